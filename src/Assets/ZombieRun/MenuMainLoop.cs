@@ -150,8 +150,8 @@ public partial class MenuMainLoop : MonoBehaviour
 
 		ContactingStore = false;
 		TVControls.TVShopsScreen = true;
-		EllazaShopFadeObj.SetActive(false);
-		EllazaShopPleaseWaitObj.SetActive(false);
+		SungaShopFadeObj.SetActive(false);
+		SungaShopPleaseWaitObj.SetActive(false);
 		if(MenuScreen)		BackButtonDisableObj.SetActive(true);
 		
 		if(AmazonVersion == false)

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BikeMain : MonoBehaviour {
+
+	[Header("Bike")]
+	public bool		BikeRide;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CarMain : MonoBehaviour {
+
+	[Header("Jeep")]
+	public bool		CanJeepDrive;
+	public bool		JeepPickRiffle;
+}

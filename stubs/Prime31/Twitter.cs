@@ -1,0 +1,39 @@
+// Stand-in for Prime31's Twitter plugin (TwitterCombo + TwitterManager): prints the login and the post and answers
+// the post through TwitterManager.requestDidFinishEvent on the next frame, unless the host sets TwitterCombo.PostFails.
+using System;
+using UnityEngine;
+
+namespace Prime31
+{
+	public static class TwitterCombo
+	{
+		// Host/test side: the post does not go through (no finish event).
+		public static bool PostFails;
+
+		static bool loggedIn;
+
+		public static void init(string consumerKey, string consumerSecret) => EngineHost.Print("TwitterCombo.init");
+
+		public static bool isLoggedIn() => loggedIn;
+
+		public static void showLoginDialog()
+		{
+			EngineHost.Print("Twitter login");
+			loggedIn = true;
+		}
+
+		public static void postStatusUpdate(string status)
+		{
+			EngineHost.Print("Twitter post: " + status);
+			if (!PostFails)
+				EngineHost.NextFrame(() => TwitterManager.RaiseRequestDidFinish(null));
+		}
+	}
+
+	public static class TwitterManager
+	{
+		public static event Action<object> requestDidFinishEvent;
+
+		internal static void RaiseRequestDidFinish(object result) => requestDidFinishEvent?.Invoke(result);
+	}
+}
