@@ -1,0 +1,126 @@
+// The engine's part, on a console: boots the game with the version and game flags given on the command line
+// (default: Safari2Game AndroidVersion FreeVersion), then runs frames and reads the gamepad, touch and inspector from
+// standard input, one command a line:
+//   press A|B|X|Y|LB|RB ...     a gamepad button, pressed and released (two frames)
+//   stick X Y [frames]          the left stick held at X,Y for some frames (13), then let go
+//   joystick AXIS VALUE         the touch joystick (ETCInput) held at VALUE
+//   click Script.Method [arg]   a touch on a UI button: calls the script's public method, as its OnClick does
+//   frames N                    runs N frames (1 if N is left out)
+//   show Script.Field           prints a field as the inspector shows it
+//   set Script.Field VALUE      sets a field (number, true/false, text, or x,y,z for a position)
+//   answer RATED|REMIND|DECLINED|CLOSED   answers the open popup
+//   quit
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using Rewired;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		var scenes = Scenes.Boot(args);
+		EngineHost.Frame();
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			try
+			{
+				Run(scenes, line);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("error: " + (ex.InnerException ?? ex).Message);
+			}
+		}
+	}
+
+	public static void Run(Scenes scenes, string line)
+	{
+		var words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return;
+		var player = ReInput.players.GetPlayer(0);
+		switch (words[0])
+		{
+			case "press":
+				player.Press(words[1]);
+				EngineHost.Frames(2);
+				break;
+			case "stick":
+				player.SetAxis("Horizontal", Number(words[1]));
+				player.SetAxis("Vertical", Number(words[2]));
+				EngineHost.Frames(words.Length > 3 ? int.Parse(words[3]) : 13);
+				player.SetAxis("Horizontal", 0);
+				player.SetAxis("Vertical", 0);
+				break;
+			case "joystick":
+				ETCInput.SetAxis(words[1], Number(words[2]));
+				break;
+			case "click":
+				Click(scenes, words[1], words.Length > 2 ? words[2] : null);
+				EngineHost.Frame();
+				break;
+			case "frames":
+				EngineHost.Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
+				break;
+			case "show":
+			{
+				var (script, field) = Field(scenes, words[1]);
+				Console.WriteLine(words[1] + " = " + Show(field.GetValue(script)));
+				break;
+			}
+			case "set":
+			{
+				var (script, field) = Field(scenes, words[1]);
+				field.SetValue(script, Value(field.FieldType, string.Join(" ", words.Skip(2))));
+				break;
+			}
+			case "answer":
+				MobileNativePopups.Answer(Enum.Parse<MNDialogResult>(words[1]));
+				break;
+			default:
+				Console.WriteLine("unknown command: " + words[0]);
+				break;
+		}
+	}
+
+	public static void Click(Scenes scenes, string target, string arg)
+	{
+		var parts = target.Split('.');
+		var script = scenes.Find(parts[0]);
+		var method = script.GetType().GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
+		method.Invoke(script, arg == null ? null : new[] { Value(method.GetParameters()[0].ParameterType, arg) });
+	}
+
+	static (MonoBehaviour, FieldInfo) Field(Scenes scenes, string target)
+	{
+		var parts = target.Split('.');
+		var script = scenes.Find(parts[0]);
+		var field = script.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+			?? throw new ArgumentException("no field " + target);
+		return (script, field);
+	}
+
+	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+
+	static object Value(Type type, string text)
+	{
+		if (type == typeof(Vector3))
+		{
+			var xyz = text.Split(',').Select(Number).ToArray();
+			return new Vector3(xyz[0], xyz[1], xyz[2]);
+		}
+		if (type == typeof(string)) return text;
+		return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+
+	static string Show(object value)
+	{
+		if (value is Array items) return string.Join(", ", items.Cast<object>().Select(Show));
+		if (value is GameObject obj) return obj.name + (obj.activeSelf ? " (active)" : " (inactive)");
+		if (value is Transform transform) return transform.name + " at " + transform.position;
+		return value?.ToString() ?? "null";
+	}
+}
