@@ -1,13 +1,14 @@
 // The engine's part, on a console: boots the game with the version and game flags given on the command line
 // (default: Safari2Game AndroidVersion FreeVersion), then runs frames and reads the gamepad, touch and inspector from
 // standard input, one command a line:
-//   press A|B|X|Y|LB|RB ...     a gamepad button, pressed and released (two frames)
+//   press A|B|X|Y|LeftTopShoulder|RightTopShoulder   a gamepad button (Rewired action), pressed and released (two frames)
 //   stick X Y [frames]          the left stick held at X,Y for some frames (13), then let go
 //   joystick AXIS VALUE         the touch joystick (ETCInput) held at VALUE
 //   click Script.Method [arg]   a touch on a UI button: calls the script's public method, as its OnClick does
 //   frames N                    runs N frames (1 if N is left out)
 //   show Script.Field           prints a field as the inspector shows it
 //   set Script.Field VALUE      sets a field (number, true/false, text, or x,y,z for a position)
+//   move NAME X,Y,Z             puts the named object (Ranger, Jeep, GunAimer ...) at a position, as in the scene view
 //   answer RATED|REMIND|DECLINED|CLOSED   answers the open popup
 //   quit
 using System;
@@ -77,6 +78,9 @@ public static class Program
 				field.SetValue(script, Value(field.FieldType, string.Join(" ", words.Skip(2))));
 				break;
 			}
+			case "move":
+				EngineHost.Objects.First(o => o.name == words[1]).transform.position = (Vector3)Value(typeof(Vector3), words[2]);
+				break;
 			case "answer":
 				MobileNativePopups.Answer(Enum.Parse<MNDialogResult>(words[1]));
 				break;

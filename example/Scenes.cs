@@ -28,7 +28,7 @@ public class Scenes
 		EngineHost.BeginScene();
 		var loader = scenes.Add<LoadMainLoop>("LoadMainLoop", null);
 		loader.LoadingSymbolGUIImage = new Image[12];
-		loader.LoadingSymbolGUIImageColor = Color.white;
+		loader.LoadingSymbolGUIImageColor = new Color(1f, 0.8f, 0.2f);
 		scenes.Join(flags);
 		EngineHost.EndScene();
 		EngineHost.Frames(12);
@@ -36,7 +36,7 @@ public class Scenes
 		return scenes;
 	}
 
-	// The menu and game scenes that LoadMainLoop has loaded.
+	// The menu and game scenes that LoadMainLoop has loaded (the game scene's TVControlsGame before MenuScene's TVControls, as loaded).
 	void Load(string[] flags)
 	{
 		EngineHost.BeginScene();
@@ -44,8 +44,8 @@ public class Scenes
 		shared["AnimalsObj"] = animals;
 		var ranger = Add<AIHumanCharacterController>("Ranger", null);
 		shared["RangerTransform"] = ranger.transform;
-		foreach (var type in new[] { typeof(MenuMainLoop), typeof(TVControls), typeof(Etc), typeof(Fade), typeof(MainLoop),
-			typeof(Quest), typeof(TVControlsGame), typeof(AndroidFacebookHost), typeof(SceneController), typeof(ShooterGameCamera),
+		foreach (var type in new[] { typeof(TVControlsGame), typeof(MenuMainLoop), typeof(TVControls), typeof(Etc), typeof(Fade), typeof(MainLoop),
+			typeof(Quest), typeof(AndroidFacebookHost), typeof(SceneController), typeof(ShooterGameCamera),
 			typeof(GunAimer), typeof(WeaponStateController), typeof(AnimalSFXController), typeof(CarMain), typeof(BikeMain),
 			typeof(NGUIMessages), typeof(NightVisionEffect), typeof(AIZipLineController), typeof(LanguageChange) })
 			Add(type, type.Name, null);
@@ -70,6 +70,9 @@ public class Scenes
 		lake.tag = "Water";
 		lake.transform.position = new Vector3(60, -1, 60);
 		lake.AddComponent<Collider>().size = new Vector3(40, 1, 40);
+		var ground = new GameObject("Ground");
+		ground.transform.position = new Vector3(0, -1.5f, 0);
+		ground.AddComponent<Collider>().size = new Vector3(1000, 1, 1000);
 		Join(flags);
 		Settings();
 		EngineHost.EndScene();
@@ -92,7 +95,7 @@ public class Scenes
 	}
 
 	// Inspector: the chosen version and game flags on every script, each script field set to the scene's script of
-	// that type, fields of one name share one object, and every other object field a blank placeholder.
+	// that type, fields of one name share one object (each animal keeps its own body), and every other object field a blank placeholder.
 	void Join(string[] flags)
 	{
 		foreach (var script in Scripts.Values)
@@ -109,7 +112,7 @@ public class Scenes
 			foreach (var field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				if (field.FieldType.IsArray && field.GetValue(script) is Array items && shared.TryGetValue(field.Name, out var same) && same is Array first && first.GetType() == items.GetType())
 					Array.Copy(first, items, Math.Min(first.Length, items.Length));
-				else if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.IsArray)
+				else if (script.transform.parent == null && (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.IsArray))
 					shared.TryAdd(field.Name, field.GetValue(script));
 		}
 	}
@@ -122,21 +125,33 @@ public class Scenes
 		var ranger = Get<AIHumanCharacterController>();
 		var scene = Get<SceneController>();
 		Get<Fade>().CanvasObj = menu.FadeCanvasObj;
+		Get<TVControls>().SensitivitySlider = menu.SensitivitySliderUI;
+		for (int i = 0; i < menu.ShopMaxItems; i++)
+			menu.ShopSQSungaCost[i] = 50 * (1 + i % 4);
+		foreach (var choice in menu.SungaShopBuyChoiceObj)
+			choice.SetActive(false);
+		menu.SungaShopFadeObj.SetActive(false);
+		menu.SungaShopPleaseWaitObj.SetActive(false);
 		for (int i = 1; i < 4; i++)
 		{
 			ranger.ProxMineTransform[i] = scene.ProxMineTrans[i];
 			Get<ADunkleFishCharacterController>().ProxMineTrans[i] = scene.ProxMineTrans[i];
+			Get<ADunkleFishCharacterController>().ProxMineObj[i] = scene.ProxMineTrans[i].gameObject;
 		}
 		ranger.ItemPistolObj.SetActive(false);
 		ranger.ItemPistolCompoundObj.SetActive(false);
+		Get<TVControlsGame>().SecondMinNo = 7;
+		Get<TVControlsGame>().SecondMaxNo = 9;
 		Get<AndroidFacebookHost>().PostMessagesString = new[] { "Out hunting!", "Just bagged a trophy!" };
 		var quest = Get<Quest>();
 		quest.BuildMax = 2;
+		quest.BuildItemsOn = quest.BuildIBaughtPickAxe = true;
 		for (int i = 0; i < 2; i++)
 		{
 			quest.BuildTransform[i].position = new Vector3(20 + 10 * i, 0, 0);
 			quest.Quest_Build_Name_Str[i] = "Hut " + (i + 1);
-			quest.Quest_Build_Time_Int[i] = 2;
+			quest.Quest_Build_Time_Int[i] = 3600;
+			quest.Quest_Build_Time_Str[i] = "1hr 0m";
 			quest.Quest_Build_Cost_Int[i] = 50;
 			quest.Quest_Build_Available[i] = true;
 		}
@@ -147,18 +162,80 @@ public class Scenes
 			quest.AnimalQuestOn[i] = true;
 			quest.Animal_Quest_Name_Str[i] = new[] { "Zebra", "Kudu", "Buffalo" }[i];
 		}
-		scene.CanyonSpawnMax = scene.CanyonSvannahMax = 2;
-		for (int i = 0; i < 2; i++)
+		for (int i = 1; i < 6; i++)
+		{
+			quest.AnimalQuestAwardMin[i] = 10 * i;
+			quest.AnimalQuestAwardMAx[i] = 20 * i;
+		}
+		ranger.QuestNewScrollsObj.SetActive(false);
+		var scale = Get<TweenScale>();
+		scale.Speed = 0.5f;
+		scale.StartScale = 0.9f;
+		scale.EndScale = 1.1f;
+		scale.StartWait = 0.5f;
+		var typer = Get<TypeWritterTextEffect>();
+		typer.transform.SetParent(main.TutorialObj.transform);
+		main.TutorialObj.SetActive(false);
+		typer.MustUpadate = true;
+		typer.TextOuput = Get<LanguageChange>().LanguageLabel;
+		typer.OriginalText = new[] { "", "Follow the stars", "Shoot the target" };
+		Get<LanguageChange>().LanguageText = new[] { "Practice moving", "练习移动", "移動の練習", "Pratique mover-se", "Entraînez-vous à bouger",
+			"Übe das Laufen", "Esercitati a muoverti", "Practica moverte", "Тренируйся двигаться" };
+		scene.CanyonSpawnMax = 2;
+		scene.CanyonSvannahMax = 4;
+		for (int i = 0; i < 4; i++)
 		{
 			scene.CanyonSpawnTransform[i].position = new Vector3(-40 - 10 * i, 0, 40);
-			scene.CanyonSvannahTransform[i].position = new Vector3(40 + 10 * i, 0, 80);
+			scene.CanyonSvannahTransform[i].position = new Vector3(10 * i, 0, 60);
 		}
+		// Fish and canyon animals come with every game (shop no 0 unlocked in MainLoop's inspector); the horse is upgrade 3.
+		main.AnimalsUnlocked[0] = true;
 		var fish = Get<ADunkleFishCharacterController>();
+		(fish.AnimalNavMeshAgent, fish.AnimalRigidbody) = Body(fish.AnimalTransform, fish.AnimalObj, fish.AnimalColObj, fish.AnimalAttackTransform);
+		fish.AnimalColTrans = fish.AnimalColObj.transform;
+		fish.AnimalAttackTransform.localPosition = new Vector3(0, 0, 3);
+		fish.AnimalNo = 32;
+		fish.AnimalUniqueNo = 321;
+		fish.SpawnMax = 30;
+		fish.AnimalSpawnDistance = 15;
+		fish.AnimalAttackDistance = 3;
+		fish.AnimalKillDistance = 2;
+		fish.AnimalAttackDamage = 25;
+		fish.AnimalSwimSlowSpeed = 1;
+		fish.AnimalSwimFastSpeed = 3;
+		fish.XpAddValue = 15;
 		for (int i = 0; i < fish.AnimalSpawnTransfom.Length; i++)
-			fish.AnimalSpawnTransfom[i].position = new Vector3(60 + i % 3, -0.5f, 60 + i % 5);
+			fish.AnimalSpawnTransfom[i].position = new Vector3(42 + i % 6 * 7, -0.5f, 42 + i / 6 * 9);
+		var canyon = Get<AICanyonCharacterController>();
+		(canyon.AnimalNavMeshAgent, canyon.AnimalRigidbody) = Body(canyon.AnimalTransform, canyon.AnimalObj, canyon.AnimalColObj);
+		canyon.AnimalColTrans = canyon.AnimalColObj.transform;
+		canyon.AnimalTypeNo = 12;
+		canyon.AnimalQuestNo = 1;
+		canyon.XpAddValue = 20;
 		var horse = Get<AHorseCharacterController>();
-		horse.HorseTrans.position = new Vector3(10, 0, 10);
+		(horse.AnimalNavMeshAgent, horse.HorseRigidbody) = Body(horse.HorseTrans, horse.HorseObj, horse.HorseColObj,
+			horse.HorseLookAt, horse.HorseFaceAssassin, horse.HorseAttackTransform, horse.HorseMountPosition);
+		horse.HorseFaceAssassin.localPosition = horse.HorseAttackTransform.localPosition = new Vector3(0, 0, 10);
+		horse.HorseStartTransform.position = horse.HorseTrans.position = new Vector3(0, 0, 20);
+		horse.HumanTransform = ranger.transform;
+		horse.AnimalShopNo = 3;
+		horse.HorseCurrentFocus = 0.1f;
+		horse.HorseWalkSpeed = 2;
+		horse.HorseRunSpeed = 8;
+		horse.DismountLayerMask = 1;
+		horse.EnterCounterObj.SetActive(false);
 		Get<CanyonRun>().transform.position = new Vector3(0, 0, -50);
 		Get<CanyonRunOff>().transform.position = new Vector3(0, 0, 50);
+	}
+
+	// An animal as its prefab joins it: the agent moves the root, which carries the model (with the collider and its
+	// rigidbody) and the other parts.
+	static (NavMeshAgent, Rigidbody) Body(Transform root, GameObject model, GameObject collider, params Transform[] parts)
+	{
+		model.transform.SetParent(root);
+		collider.transform.SetParent(model.transform);
+		foreach (var part in parts) part.SetParent(root);
+		collider.AddComponent<Collider>().size = new Vector3(1, 2, 2);
+		return (root.gameObject.AddComponent<NavMeshAgent>(), collider.AddComponent<Rigidbody>());
 	}
 }

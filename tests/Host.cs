@@ -9,6 +9,7 @@ using UnityEngine;
 public class Host
 {
 	public readonly Scenes Scenes;
+	public readonly string[] Booted;
 
 	public Host(params string[] flags) : this(true, flags) { }
 
@@ -19,6 +20,7 @@ public class Host
 		if (freshPrefs) PlayerPrefs.DeleteAll();
 		Scenes = Scenes.Boot(flags);
 		EngineHost.Frame();
+		Booted = EngineHost.Printed.ToArray();
 		EngineHost.Printed.Clear();
 	}
 

@@ -30,8 +30,15 @@ namespace Rewired
 		public float GetAxis(string actionName) => axes.TryGetValue(actionName, out float v) ? v : 0f;
 
 		// Down during the frame run after Press, up during the frame after that.
-		public bool GetButtonDown(string actionName) => pressedAt.TryGetValue(actionName, out int f) && EngineHost.FrameCount == f;
-		public bool GetButtonUp(string actionName) => pressedAt.TryGetValue(actionName, out int f) && EngineHost.FrameCount == f + 1;
+		public bool GetButtonDown(string actionName) => PressedAt(actionName, out int f) && EngineHost.FrameCount == f;
+		public bool GetButtonUp(string actionName) => PressedAt(actionName, out int f) && EngineHost.FrameCount == f + 1;
+
+		// A press from before the engine was reset is forgotten.
+		bool PressedAt(string actionName, out int f)
+		{
+			if (pressedAt.TryGetValue(actionName, out f) && EngineHost.FrameCount < f) pressedAt.Remove(actionName);
+			return pressedAt.ContainsKey(actionName);
+		}
 
 		// Host side: press and release the button, or hold a stick.
 		public void Press(string actionName) => pressedAt[actionName] = EngineHost.FrameCount;

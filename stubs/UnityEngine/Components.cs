@@ -77,7 +77,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
+		float vol = 1f;
+		public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
 		public float pitch { get; set; } = 1f;
 		public bool isPlaying { get; private set; }
 

@@ -91,6 +91,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			foreach (var mb in components.OfType<MonoBehaviour>().ToArray()) Sleep(mb);
 			objects.Clear();
 			components.Clear();
 			routines.Clear();

@@ -11,6 +11,7 @@ public class AIHumanCharacterController : MonoBehaviour {
 	public bool			RangerAbleToEnter = true;
 	public int			Health = 100;
 	public int			HealthMax = 100;
+	public GameObject	RangerWaterSplash;
 
 	// Owned items: an item's object is shown when the Ranger has it
 	[Header("Items")]
@@ -78,6 +79,10 @@ public class AIHumanCharacterController : MonoBehaviour {
 		RangerInJeep = CarMain.CanJeepDrive || CarMain.JeepPickRiffle;
 		BikeRide = BikeMain.BikeRide;
 		RangerReady = !RangerDead && !RangerInJeep && !BikeRide && !HorseRide;
+
+		// Wading: the splash shows while water is under him (the fish only go for a Ranger in water)
+		RaycastHit WaterHit;
+		RangerWaterSplash.SetActive (Physics.Raycast (transform.position, Vector3.down, out WaterHit, 10f) && WaterHit.collider.tag == "Water");
 	}
 
 	// Weapons ==========================================================

@@ -148,6 +148,7 @@ public class MainLoop : MonoBehaviour
 			FadeScript.FadeClearGameBegin ();
 		}
 
+		MenuMainLoop.TVControls.AllOff ();
 		TVControlsGame.CompoundBowButtonActivate ();
 	}
 

@@ -525,6 +525,7 @@ public class AICanyonCharacterController : MonoBehaviour
             }
             else
             {
+                HitLocation = HitPoint;
                 MissedAnimal();
             }
         }
@@ -552,6 +553,7 @@ public class AICanyonCharacterController : MonoBehaviour
             }
             else
             {
+                HitLocation = HitPoint;
                 MissedAnimal();
             }
         }
