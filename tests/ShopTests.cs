@@ -76,7 +76,7 @@ public class ShopTests
 		host.Run("set MenuMainLoop.ContactingStore true", "frames 400");
 		Assert.True(menu.ContactingStore);
 		host.Run("frames 100");
-		Assert.False(menu.ContactingStore, $"DBG ms={menu.MenuScreen} w={menu.ContactingStoreWait} c={menu.ContactingStoreCount} fc={EngineHost.FrameCount} t={Time.time} p={string.Join("|", EngineHost.Printed)} sel={host.Get<TVControls>().SelectionNo}");
+		Assert.False(menu.ContactingStore);
 		Assert.False(menu.SungaShopFadeObj.activeSelf);
 		Assert.False(menu.SungaShopPleaseWaitObj.activeSelf);
 		Assert.True(menu.BackButtonDisableObj.activeSelf);
