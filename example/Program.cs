@@ -36,6 +36,7 @@ public static class Program
 				Console.WriteLine("error: " + (ex.InnerException ?? ex).Message);
 			}
 		}
+		PlayerPrefs.Save();
 	}
 
 	public static void Run(Scenes scenes, string line)

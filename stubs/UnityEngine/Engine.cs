@@ -84,7 +84,11 @@ namespace UnityEngine
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
 
 		public static void OpenURL(string url) => EngineHost.Print("OpenURL: " + url);
-		public static void Quit() => EngineHost.Print("Quit");
+		public static void Quit()
+		{
+			PlayerPrefs.Save();
+			EngineHost.Print("Quit");
+		}
 	}
 
 	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
