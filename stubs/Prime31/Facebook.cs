@@ -21,7 +21,7 @@ namespace Prime31
 			EngineHost.NextFrame(() =>
 			{
 				if (fails)
-					FacebookManager.RaiseShareDialogFailed(new P31Error("share failed"));
+					FacebookManager.RaiseShareDialogFailed(new P31Error());
 				else
 					FacebookManager.RaiseShareDialogSucceeded(null);
 			});

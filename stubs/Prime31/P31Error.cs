@@ -1,10 +1,5 @@
 // Stand-in for Prime31's P31Error: the error the social plugins hand to their failure events.
 namespace Prime31
 {
-	public class P31Error
-	{
-		public string message;
-
-		public P31Error(string message) { this.message = message; }
-	}
+	public class P31Error { }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
 
 	public class AnimationState
@@ -76,7 +76,6 @@ namespace UnityEngine
 	// Playing from Play until Stop; no sound is made.
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip { get; set; }
 		float vol = 1f;
 		public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
 		public float pitch { get; set; } = 1f;
@@ -102,7 +101,7 @@ namespace UnityEngine
 		Material[] mats;
 
 		public bool enabled { get; set; } = true;
-		public Material[] materials { get => mats ??= new[] { new Material { name = name } }; set => mats = value; }
+		public Material[] materials => mats ??= new[] { new Material { name = name } };
 		public Material material { get => materials[0]; set => materials[0] = value; }
 
 		internal override void AfterClone() => mats = mats?.ToArray();
@@ -210,12 +209,9 @@ namespace UnityEngine
 			}
 			return found;
 		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-			Raycast(origin, direction, out _, maxDistance, layerMask);
 	}
 
-	public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
+	public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, HighQualityObstacleAvoidance }
 
 	// Walks its transform straight toward the destination at `speed` while it has a path and is not stopped.
 	public class NavMeshAgent : Behaviour

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime => 1f / 30f;
 		public static float time => (float)EngineHost.time;
-		public static int frameCount => EngineHost.FrameCount;
 	}
 
 	// Ints, floats and strings kept in a file: $UNITY_PREFS_FILE, else "playerprefs.txt" in the current folder.
@@ -91,17 +90,17 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+	public enum ThreadPriority { BelowNormal = 1, High = 4 }
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
+		public int width;
 	}
 
 	// A 1920x1080 display.
 	public static class Screen
 	{
-		public static Resolution currentResolution => new Resolution { width = 1920, height = 1080, refreshRate = 60 };
+		public static Resolution currentResolution => new Resolution { width = 1920 };
 		public static int width => currentResolution.width;
 		public static bool fullScreen { get; set; } = true;
 		public static int sleepTimeout { get; set; } = -2;
@@ -111,7 +110,7 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeRight { get; set; } = true;
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CursorLockMode { None, Locked }
 
 	public static class Cursor
 	{
