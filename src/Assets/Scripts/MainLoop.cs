@@ -190,8 +190,7 @@ public class MainLoop : MonoBehaviour
 
 	public void FadeIn ()
 	{
-		FadeScript.CanvasObj.SetActive (true);
-		FadeScript.FadeClearBegin ();
+		MenuMainLoop.FadeIn ();
 	}
 
 	// Pause screen =====================================================
