@@ -6,8 +6,8 @@
 //   joystick AXIS VALUE         the touch joystick (ETCInput) held at VALUE
 //   click Script.Method [arg]   a touch on a UI button: calls the script's public method, as its OnClick does
 //   frames N                    runs N frames (1 if N is left out)
-//   show Script.Field           prints a field as the inspector shows it
-//   set Script.Field VALUE      sets a field (number, true/false, text, or x,y,z for a position)
+//   show Script.Field[.Member...]    prints a field, or a member of it (field or property), as the inspector shows it
+//   set Script.Field[.Member...] VALUE   sets it (number, true/false, text, or x,y,z for a position)
 //   move NAME X,Y,Z             puts the named object (Ranger, Jeep, GunAimer ...) at a position, as in the scene view
 //   answer RATED|REMIND|DECLINED|CLOSED   answers the open popup
 //   quit
@@ -69,14 +69,14 @@ public static class Program
 				break;
 			case "show":
 			{
-				var (script, field) = Field(scenes, words[1]);
-				Console.WriteLine(words[1] + " = " + Show(field.GetValue(script)));
+				var (owner, member) = Member(scenes, words[1]);
+				Console.WriteLine(words[1] + " = " + Show(member.Get(owner)));
 				break;
 			}
 			case "set":
 			{
-				var (script, field) = Field(scenes, words[1]);
-				field.SetValue(script, Value(field.FieldType, string.Join(" ", words.Skip(2))));
+				var (owner, member) = Member(scenes, words[1]);
+				member.Set(owner, Value(member.Type(), string.Join(" ", words.Skip(2))));
 				break;
 			}
 			case "move":
@@ -99,14 +99,31 @@ public static class Program
 		method.Invoke(script, arg == null ? null : new[] { Value(method.GetParameters()[0].ParameterType, arg) });
 	}
 
-	static (MonoBehaviour, FieldInfo) Field(Scenes scenes, string target)
+	// Follows Script.Field.Member... through fields and properties: the last one's owner and the member itself.
+	static (object, MemberInfo) Member(Scenes scenes, string target)
 	{
 		var parts = target.Split('.');
-		var script = scenes.Find(parts[0]);
-		var field = script.GetType().GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-			?? throw new ArgumentException("no field " + target);
-		return (script, field);
+		object owner = scenes.Find(parts[0]);
+		for (int i = 1; ; i++)
+		{
+			var member = owner.GetType().GetMember(parts[i], MemberTypes.Field | MemberTypes.Property,
+				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault()
+				?? throw new ArgumentException("no member " + target);
+			if (i == parts.Length - 1) return (owner, member);
+			owner = member.Get(owner) ?? throw new ArgumentException(string.Join(".", parts.Take(i + 1)) + " is null");
+		}
 	}
+
+	static object Get(this MemberInfo member, object owner) =>
+		member is FieldInfo field ? field.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
+
+	static void Set(this MemberInfo member, object owner, object value)
+	{
+		if (member is FieldInfo field) field.SetValue(owner, value);
+		else ((PropertyInfo)member).SetValue(owner, value);
+	}
+
+	static Type Type(this MemberInfo member) => member is FieldInfo field ? field.FieldType : ((PropertyInfo)member).PropertyType;
 
 	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 

@@ -125,6 +125,7 @@ public class Scenes
 		var ranger = Get<AIHumanCharacterController>();
 		var scene = Get<SceneController>();
 		Get<Fade>().CanvasObj = menu.FadeCanvasObj;
+		menu.FadeCanvasObj.SetActive(false);
 		Get<TVControls>().SensitivitySlider = menu.SensitivitySliderUI;
 		for (int i = 0; i < menu.ShopMaxItems; i++)
 			menu.ShopSQSungaCost[i] = 50 * (1 + i % 4);
@@ -142,7 +143,10 @@ public class Scenes
 		ranger.ItemPistolCompoundObj.SetActive(false);
 		Get<TVControlsGame>().SecondMinNo = 7;
 		Get<TVControlsGame>().SecondMaxNo = 9;
-		Get<AndroidFacebookHost>().PostMessagesString = new[] { "Out hunting!", "Just bagged a trophy!" };
+		Get<AndroidFacebookHost>().PostMessagesString = new[] { "Out hunting!", "Just bagged a trophy!", "On the trail at dawn.",
+			"Tracking a kudu.", "Quest complete!", "Built a new hut.", "Night vision on.", "Riding out on my horse.",
+			"Crossed the canyon.", "A zebra herd in sight.", "Fishing at the lake.", "New weapon unlocked!",
+			"Camp fire is lit.", "Back at base camp.", "Who's coming hunting?" };
 		var quest = Get<Quest>();
 		quest.BuildMax = 2;
 		quest.BuildItemsOn = quest.BuildIBaughtPickAxe = true;
@@ -178,6 +182,7 @@ public class Scenes
 		main.TutorialObj.SetActive(false);
 		typer.MustUpadate = true;
 		typer.TextOuput = Get<LanguageChange>().LanguageLabel;
+		Get<GameControlScripts>().LanguageTexts = new[] { Get<LanguageChange>() };
 		typer.OriginalText = new[] { "", "Follow the stars", "Shoot the target" };
 		Get<LanguageChange>().LanguageText = new[] { "Practice moving", "练习移动", "移動の練習", "Pratique mover-se", "Entraînez-vous à bouger",
 			"Übe das Laufen", "Esercitati a muoverti", "Practica moverte", "Тренируйся двигаться" };

@@ -93,6 +93,7 @@ public class QuestAndEffectsTests
 	{
 		var host = new Host();
 		var fade = host.Get<Fade>();
+		Assert.False(fade.CanvasObj.activeSelf);
 		host.Run("click MenuMainLoop.FadeOut", "frames 14");
 		Assert.InRange(fade.fadeCanvasGroup.alpha, 0.3f, 0.7f);
 		Assert.True(fade.CanvasObj.activeSelf);
@@ -150,6 +151,12 @@ public class QuestAndEffectsTests
 		Assert.Equal("Shoot the target", typer.TextOuput.text);
 		host.Run("click TypeWritterTextEffect.SkipToNextText", "frames 30");
 		Assert.Equal("Entraînez-vous à bouger", typer.TextOuput.text);
+		PlayerPrefs.SetInt("LanguageNo", 5);
+		host.Run("set TypeWritterTextEffect.GameControlUpadate true");
+		host.Get<MainLoop>().TutorialObj.SetActive(false);
+		host.Get<MainLoop>().TutorialObj.SetActive(true);
+		host.Run("frames 30");
+		Assert.Equal("Übe das Laufen", typer.TextOuput.text);
 	}
 
 	[Fact]

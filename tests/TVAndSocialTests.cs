@@ -32,8 +32,12 @@ public class TVAndSocialTests
 		Assert.True(host.Shown("Twitter post: " + menu.TweetMessageLabel.text + " @ExampleStudio_Games"));
 		host.Run("click MenuMainLoop.FBIconClicked");
 		Assert.True(host.Shown("Facebook share: contentURL=http://studio.example, title=4x4 Safari 2"));
-		host.Run("click AndroidFacebookHost.FacebookYesClicked");
+		host.Run("click AndroidFacebookHost.FacebookYesClicked", "click AndroidFacebookHost.FacebookYesClicked", "click AndroidFacebookHost.FacebookYesClicked");
 		Assert.True(host.Shown("Facebook share: contentURL=http://play.google.com/store/apps/details?id=com.examplepublisher.safari2androidfree"));
+		Assert.True(host.Shown("description=On the trail at dawn."));
+		host = new Host(false);
+		host.Run("click AndroidFacebookHost.FacebookYesClicked");
+		Assert.True(host.Shown("description=Tracking a kudu."));
 	}
 
 	[Fact]

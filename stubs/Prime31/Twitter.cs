@@ -1,5 +1,5 @@
 // Stand-in for Prime31's Twitter plugin (TwitterCombo + TwitterManager): prints the login and the post and answers
-// the post through TwitterManager.requestDidFinishEvent on the next frame, unless the host sets TwitterCombo.PostFails.
+// the post through TwitterManager.requestDidFinishEvent on the next frame.
 using System;
 using UnityEngine;
 
@@ -7,9 +7,6 @@ namespace Prime31
 {
 	public static class TwitterCombo
 	{
-		// Host/test side: the post does not go through (no finish event).
-		public static bool PostFails;
-
 		static bool loggedIn;
 
 		public static void init(string consumerKey, string consumerSecret) => EngineHost.Print("TwitterCombo.init");
@@ -25,8 +22,7 @@ namespace Prime31
 		public static void postStatusUpdate(string status)
 		{
 			EngineHost.Print("Twitter post: " + status);
-			if (!PostFails)
-				EngineHost.NextFrame(() => TwitterManager.RaiseRequestDidFinish(null));
+			EngineHost.NextFrame(() => TwitterManager.RaiseRequestDidFinish(null));
 		}
 	}
 
