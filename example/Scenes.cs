@@ -209,8 +209,11 @@ public class Scenes
 		fish.AnimalSwimSlowSpeed = 1;
 		fish.AnimalSwimFastSpeed = 3;
 		fish.XpAddValue = 15;
+		// The Dino Safari and 4x4 Safari games spawn the fish at points 40 to 69.
+		fish.AnimalSpawnTransfom = Enumerable.Range(0, 70).Select(i => new GameObject("AnimalSpawnTransfom").transform).ToArray();
+		fish.SpawnOldSafariInLake = new bool[70];
 		for (int i = 0; i < fish.AnimalSpawnTransfom.Length; i++)
-			fish.AnimalSpawnTransfom[i].position = new Vector3(42 + i % 6 * 7, -0.5f, 42 + i / 6 * 9);
+			fish.AnimalSpawnTransfom[i].position = new Vector3(42 + i % 30 % 6 * 7, -0.5f, 42 + i % 30 / 6 * 9);
 		var canyon = Get<AICanyonCharacterController>();
 		(canyon.AnimalNavMeshAgent, canyon.AnimalRigidbody) = Body(canyon.AnimalTransform, canyon.AnimalObj, canyon.AnimalColObj);
 		canyon.AnimalColTrans = canyon.AnimalColObj.transform;

@@ -40,10 +40,12 @@ public class MenuTests
 		Assert.Equal(2, PlayerPrefs.GetInt("AndroidQuality"));
 	}
 
-	[Fact]
-	public void PlayStartsATutorialRound()
+	[Theory]
+	[InlineData("Safari2Game")]
+	[InlineData("Safari4x4Game")]
+	public void PlayStartsATutorialRound(string game)
 	{
-		var host = new Host();
+		var host = new Host(game, "AndroidVersion", "FreeVersion");
 		var menu = host.Get<MenuMainLoop>();
 		menu.ShopSQBought[host.Get<AHorseCharacterController>().AnimalShopNo] = true;
 		host.Run("frames 30", "click MenuMainLoop.PlayClicked", "frames 10");
