@@ -127,6 +127,7 @@ public class Scenes
 		Get<Fade>().CanvasObj = menu.FadeCanvasObj;
 		menu.FadeCanvasObj.SetActive(false);
 		Get<TVControls>().SensitivitySlider = menu.SensitivitySliderUI;
+		Get<TVControls>().MenuLangaugeDropdown.onValueChanged.AddListener(menu.LanguageChanged);
 		for (int i = 0; i < menu.ShopMaxItems; i++)
 			menu.ShopSQSungaCost[i] = 50 * (1 + i % 4);
 		foreach (var choice in menu.SungaShopBuyChoiceObj)

@@ -64,8 +64,9 @@ public class MenuTests
 	{
 		var host = new Host();
 		PlayerPrefs.SetInt("TutorialNo", 1);
-		host.Run("frames 30", "click MenuMainLoop.PlayClicked", "frames 80");
+		host.Run("click MenuMainLoop.LanguageChanged 3", "frames 30", "click MenuMainLoop.PlayClicked", "frames 80");
 		var quest = host.Get<Quest>();
+		Assert.Equal("Busca : Matar", quest.AnimalQuestTitleLabel.text);
 		Assert.False(host.Get<MainLoop>().Tutorial);
 		Assert.True(quest.QuestObj.activeSelf && quest.AnimalQuestObj.activeSelf);
 		Assert.InRange(quest.AnimalQuestNo, 1, 2);

@@ -139,8 +139,7 @@ public class QuestAndEffectsTests
 	{
 		var host = new Host();
 		var typer = host.Get<TypeWritterTextEffect>();
-		PlayerPrefs.SetInt("LanguageNo", 4);
-		host.Run("click MenuMainLoop.PlayClicked", "frames 120");
+		host.Run("set TVControls.MenuLangaugeDropdown.value 4", "click MenuMainLoop.PlayClicked", "frames 120");
 		Assert.Equal("Entraînez-vous à bouger", typer.TextOuput.text);
 		host.Run("click TypeWritterTextEffect.SkipToNextText", "frames 1");
 		Assert.Equal("F", typer.TextOuput.text);

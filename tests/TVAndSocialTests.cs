@@ -86,11 +86,13 @@ public class TVAndSocialTests
 		host.Run("stick 0 -1", "stick 1 0", "stick 1 0", "stick 0 -1", "stick 0 -1");
 		Assert.Equal(3, tv.SelectionNo);
 		Assert.Equal(2, tv.MenuLangaugeDropdown.value);
+		Assert.Equal(2, PlayerPrefs.GetInt("LanguageNo"));
 		host.Run("stick -1 0", "stick -1 0", "stick 0 1", "stick 0 1");
 		Assert.Equal(4, tv.SelectionNo);
 		Assert.True(Lit(tv.MenuQuitButtonAni));
 		host.Run("press B");
 		Assert.True(host.Shown("Quit"));
+		Assert.Equal(2, new Host(false, TV).Get<TVControls>().MenuLangaugeDropdown.value);
 	}
 
 	[Fact]

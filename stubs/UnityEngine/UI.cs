@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's UI components (UnityEngine.UI): plain value holders, nothing is drawn.
+// Stands in for the Unity engine's UI components (UnityEngine.UI) and UnityEvent: plain value holders, nothing is drawn.
 namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour
@@ -33,7 +33,21 @@ namespace UnityEngine.UI
 
 	public class Dropdown : Behaviour
 	{
-		public int value { get; set; }
+		int chosen;
+
+		// Its listeners get the new value when it changes, as the scene's On Value Changed (Int32) calls.
+		public Events.UnityEvent<int> onValueChanged { get; } = new Events.UnityEvent<int>();
+
+		public int value
+		{
+			get => chosen;
+			set
+			{
+				if (value == chosen) return;
+				chosen = value;
+				onValueChanged.Invoke(value);
+			}
+		}
 
 		// The option list is not drawn.
 		public void Show() { }
@@ -45,4 +59,16 @@ namespace UnityEngine.UI
 namespace UnityEngine.EventSystems
 {
 	public class EventSystem : Behaviour { }
+}
+
+namespace UnityEngine.Events
+{
+	public class UnityEvent<T0>
+	{
+		System.Action<T0> listeners;
+
+		public void AddListener(System.Action<T0> call) => listeners += call;
+
+		public void Invoke(T0 arg) => listeners?.Invoke(arg);
+	}
 }

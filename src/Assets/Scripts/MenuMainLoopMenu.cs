@@ -24,6 +24,7 @@ public partial class MenuMainLoop : MonoBehaviour
 		TVExpertControls = PlayerPrefs.GetInt ("TVControlsExpert") > 0;
 		SensitivityNo = PlayerPrefs.GetFloat ("ControlsSlider");
 		SensitivitySliderUI.value = SensitivityNo;
+		TVControls.MenuLangaugeDropdown.value = PlayerPrefs.GetInt ("LanguageNo");
 
 		MusicTheme.volume = 0f;
 		if (MusicOn)
@@ -266,6 +267,13 @@ public partial class MenuMainLoop : MonoBehaviour
 	{
 		InvertYOn = !InvertYOn;
 		PlayerPrefs.SetInt ("InvertY", InvertYOn ? 1 : 0);
+		PlayerPrefs.Save ();
+	}
+
+	// The language dropdown's On Value Changed: the texts that Quest and LanguageChange read
+	public void LanguageChanged (int LanguageNo)
+	{
+		PlayerPrefs.SetInt ("LanguageNo", LanguageNo);
 		PlayerPrefs.Save ();
 	}
 
