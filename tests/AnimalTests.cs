@@ -82,7 +82,7 @@ public class AnimalTests
 		host.Run("frames 1");
 		Assert.True(ranger.RangerDead);
 		Assert.False(ranger.ProxMineActive[1] || horse.HorseRide);
-		host.Run("click MainLoop.PlayDieAd");
+		host.Run("click MainLoop.PlayDieAd", "frames 100");
 		Until(host, () => horse.AnimalDead, 60);
 		Until(host, () => !horse.AnimalDead, 80);
 		Assert.True(Vector3.Distance(new Vector3(0, 0, 20), horse.HorseTrans.position) < 1);

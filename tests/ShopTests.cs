@@ -188,11 +188,16 @@ public class ShopTests
 		Assert.Equal("top", ads.Banner);
 		host.Run("click MenuMainLoop.LeaderClicked");
 		Assert.Equal("hidden", ads.Banner);
-		host.Run("click MenuMainLoop.PlayUpgradeAd");
+		host.Run("click MenuMainLoop.PlayUpgradeAd", "frames 80");
+		Assert.True(host.Shown("Video ad plays"));
+		Assert.Equal(0, PlayerPrefs.GetInt("SungaAmount"));
+		host.Run("frames 20");
 		Assert.Equal(10, PlayerPrefs.GetInt("SungaAmount"));
 		var ranger = host.Get<AIHumanCharacterController>();
-		host.Run("set AIHumanCharacterController.RangerDead true", "set AIHumanCharacterController.Health 0", "click MainLoop.PlayDieAd", "frames 1");
-		Assert.False(ranger.RangerDead);
+		host.Run("set AIHumanCharacterController.RangerDead true", "set AIHumanCharacterController.Health 0", "click MainLoop.PlayDieAd", "frames 80");
+		Assert.True(ranger.RangerDead);
+		host.Run("frames 20");
+		Assert.False(ranger.RangerDead || ranger.DieScreenObj.activeSelf);
 		Assert.Equal(ranger.HealthMax, ranger.Health);
 	}
 

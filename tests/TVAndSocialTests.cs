@@ -245,7 +245,7 @@ public class TVAndSocialTests
 		Assert.True(Lit(tvg.DieYesButtonAni));
 		host.Run("stick 1 0");
 		Assert.True(Lit(tvg.DieNoButtonAni));
-		host.Run("stick -1 0", "press A", "frames 2");
+		host.Run("stick -1 0", "press A", "frames 100");
 		Assert.False(ranger.RangerDead);
 		Assert.False(ranger.DieScreenObj.activeSelf);
 		Assert.True(tvg.TVGameScreen);

@@ -1,4 +1,7 @@
-// Stand-in for the Amazon mobile ads banners: keeps and prints which banner shows.
+// Stand-in for the Amazon mobile ads: keeps and prints which banner shows, and plays a video ad that prints its start
+// and, after three seconds of frames, its end.
+using System;
+using System.Collections;
 using UnityEngine;
 
 public class AmazonAds : MonoBehaviour
@@ -9,9 +12,20 @@ public class AmazonAds : MonoBehaviour
 	public void ShowTopBanner() => Show("top");
 	public void ShowBottomBanner() => Show("bottom");
 
+	// Calls adEnded once the ad has played to its end.
+	public void PlayVideoAd(Action adEnded) => StartCoroutine(VideoAd(adEnded));
+
 	void Show(string banner)
 	{
 		Banner = banner;
 		EngineHost.Print("Banner: " + banner);
+	}
+
+	IEnumerator VideoAd(Action adEnded)
+	{
+		EngineHost.Print("Video ad plays");
+		yield return new WaitForSeconds(3f);
+		EngineHost.Print("Video ad ended");
+		adEnded();
 	}
 }

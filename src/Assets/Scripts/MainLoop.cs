@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 public class MainLoop : MonoBehaviour
@@ -220,12 +219,11 @@ public class MainLoop : MonoBehaviour
 	// Die screen: the ad plays, then the Ranger gets up again
 	public void PlayDieAd ()
 	{
-		StartCoroutine (DieAdEnd ());
+		MenuMainLoop.OurAmazonAds.PlayVideoAd (DieAdEnd);
 	}
 
-	IEnumerator DieAdEnd ()
+	void DieAdEnd ()
 	{
-		yield return null;
 		OurAIHumanCharController.RangerDead = false;
 		OurAIHumanCharController.Health = OurAIHumanCharController.HealthMax;
 		OurAIHumanCharController.DieScreenObj.SetActive (false);

@@ -221,6 +221,12 @@ public partial class MenuMainLoop : MonoBehaviour
 
 	public void PlayUpgradeAd ()
 	{
+		OurAmazonAds.PlayVideoAd (UpgradeAdEnded);
+	}
+
+	// The upgrade ad has played: its Sungas are given
+	void UpgradeAdEnded ()
+	{
 		SungaAmount = SungaAmount + UpgradeAdSungas;
 		PlayerPrefs.SetInt ("SungaAmount", SungaAmount);
 		PlayerPrefs.Save ();
