@@ -74,11 +74,8 @@ public static class Program
 				break;
 			}
 			case "set":
-			{
-				var (owner, member) = Member(scenes, words[1]);
-				member.Set(owner, Value(member.Type(), string.Join(" ", words.Skip(2))));
+				Assign(scenes, words[1], string.Join(" ", words.Skip(2)));
 				break;
-			}
 			case "move":
 				EngineHost.Objects.First(o => o.name == words[1]).transform.position = (Vector3)Value(typeof(Vector3), words[2]);
 				break;
@@ -112,6 +109,14 @@ public static class Program
 			if (i == parts.Length - 1) return (owner, member);
 			owner = member.Get(owner) ?? throw new ArgumentException(string.Join(".", parts.Take(i + 1)) + " is null");
 		}
+	}
+
+	// Sets the member; a struct that holds it (a position's x, say) is a copy, so it is set back into its own owner.
+	static void Assign(Scenes scenes, string target, object value)
+	{
+		var (owner, member) = Member(scenes, target);
+		member.Set(owner, value is string text ? Value(member.Type(), text) : value);
+		if (owner.GetType().IsValueType) Assign(scenes, target.Substring(0, target.LastIndexOf('.')), owner);
 	}
 
 	static object Get(this MemberInfo member, object owner) =>

@@ -240,7 +240,6 @@ public class Quest : MonoBehaviour {
 			WeaponsGUIObj.SetActive (true);
 		}
 		OurDinoMainLoop.AwardCalc += BonusRewardAmount;
-		OurDinoMainLoop.AwardCalc += AnimalQuestAwardAmount;
 		OurDinoMainLoop.ShotSomething ();
 		AnimalsObj.BroadcastMessage ("UnPause", SendMessageOptions.DontRequireReceiver);
 		OurSceneController.GamePaused = false;

@@ -31,7 +31,7 @@ public class Fade : MonoBehaviour {
 	public void FadeClearTutorialBegin()
 	{
 		fadeCanvasGroup.alpha = 1;
-		StartCoroutine(FadeClear(0.25f));
+		StartCoroutine(FadeClear(0.4f));
 		StartCoroutine(TurnFadOff(2.75f));
 	}
 

@@ -22,12 +22,14 @@ public class FadeTweener : MonoBehaviour {
 
 	public void BeginFadeIn()
 	{
+		StopAllCoroutines();
 		Group.alpha = 0;		
 		StartCoroutine(FadeIn(Speed));
 	}
 
 	public void BeginFadeOut()
 	{
+		StopAllCoroutines();
 		Group.alpha = 1;		
 		StartCoroutine(FadeOut(Speed));
 	}

@@ -323,7 +323,7 @@ public class AICanyonCharacterController : MonoBehaviour
             //anim sync
             if (AnimaCanyonRun)
             {
-                RunSpeedNew = AnimalOverallSpeed / SpeedCalc;
+                RunSpeedNew = AnimalOverallSpeed * SpeedCalc;
                 if (RunSpeedNew > 1f)
                 {
                     RunSpeedNew = 1f;
@@ -381,7 +381,7 @@ public class AICanyonCharacterController : MonoBehaviour
             }
             if (AnimalWalk)
             {
-                RunSpeedNew = AnimalOverallSpeed / SpeedCalc;
+                RunSpeedNew = AnimalOverallSpeed * SpeedCalc;
                 if (RunSpeedNew > 1f)
                 {
                     RunSpeedNew = 1f;
@@ -401,7 +401,7 @@ public class AICanyonCharacterController : MonoBehaviour
             if (AnimalRun)
             {
                 //anim sync
-                RunSpeedNew = AnimalOverallSpeed / SpeedCalc;
+                RunSpeedNew = AnimalOverallSpeed * SpeedCalc;
                 if (RunSpeedNew > 1f)
                 {
                     RunSpeedNew = 1f;
@@ -665,6 +665,7 @@ public class AICanyonCharacterController : MonoBehaviour
         AnimalGallopSound.Play();
         AnimalSound.Play();
         NewDest();
+        AnimalNavMeshAgent.Resume();
         RangerAttackDistance = Random.Range(RangerAttackDistanceMin, RangerAttackDistanceMax);
     }
 
@@ -694,6 +695,7 @@ public class AICanyonCharacterController : MonoBehaviour
             AnimalDead = false;
             AnimaCanyonRun = true;
             AnimalHitCount = 0f;
+            GasHealth = 100;
 
             AnimalRenderer.material = AnimalFadeMaterial;
             AnimalFadeDead = 0f;
@@ -737,7 +739,7 @@ public class AICanyonCharacterController : MonoBehaviour
     {
         AnimalTransform.position = SpawnTransform[Random.Range(0, SpawnMax)].position;
         AnimalTransform.position = new Vector3(AnimalTransform.position.x, AnimalTransform.position.y - AnimalSpawnHeight, AnimalTransform.position.z);
-        NavDestination = SuvannahTransform[Random.Range(0, SuvannahMax - 1)].position;
+        NavDestination = SuvannahTransform[Random.Range(0, SuvannahMax)].position;
         AnimalMoveSpeed = Random.Range(AnimalRunSpeed - 2f, AnimalRunSpeed);
         //micsync
         AnimalNavMeshAgent.speed = AnimalMoveSpeed;
@@ -750,10 +752,10 @@ public class AICanyonCharacterController : MonoBehaviour
     //updated for boat fix
     public void NewDest()
     {
-        NavDestination = SuvannahTransform[Random.Range(0, SuvannahMax - 1)].position;
+        NavDestination = SuvannahTransform[Random.Range(0, SuvannahMax)].position;
         while (Vector3.Distance(NavDestination, AnimalTransform.position) < 5f)
         {
-            NavDestination = SuvannahTransform[Random.Range(0, SuvannahMax - 1)].position;
+            NavDestination = SuvannahTransform[Random.Range(0, SuvannahMax)].position;
         }
 
         AnimalMoveSpeed = Random.Range(AnimalRunSpeed - 2f, AnimalRunSpeed);

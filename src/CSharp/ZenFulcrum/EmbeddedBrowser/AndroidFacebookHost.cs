@@ -51,13 +51,13 @@ public class AndroidFacebookHost : MonoBehaviour
 		if (MainLoop.ZombieTrophyGame)
 		{
 			TweetAppNameString = "Zombie Fortress : Trophy";
-			FBAppImageString = "http://studio.example/wp-content/uploads/2015/11/ZombieFortressSafariFBPost.jpg";
+			FBAppImageString = "http://studio.example/wp-content/uploads/2015/11/ZombieFortressTrophyFBPost.jpg";
 		}
 
 		if (MainLoop.ZombieSafariGame)
 		{
 			TweetAppNameString = "Zombie Fortress : Safari";
-			FBAppImageString = "http://studio.example/wp-content/uploads/2015/11/ZombieFortressTrophyFBPost.jpg";
+			FBAppImageString = "http://studio.example/wp-content/uploads/2015/11/ZombieFortressSafariFBPost.jpg";
 		}
 
 		if (MainLoop.IceAgeGame) 
@@ -373,26 +373,31 @@ public class AndroidFacebookHost : MonoBehaviour
 				if (MainLoop.ZombieFortress)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressamazon";
 				}
 
 				if (MainLoop.ZombieDinoGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressdinoamazon";
 				}
 
 				if (MainLoop.ZombieIceAgeGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressIceamazon";
 				}
 
 				if (MainLoop.ZombieTrophyGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortresstrophyamazon";
 				}
 
 				if (MainLoop.ZombieSafariGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortresssafariamazon";
 				}
 
 				if (MainLoop.AssassinGame) 
@@ -469,26 +474,31 @@ public class AndroidFacebookHost : MonoBehaviour
 				if (MainLoop.ZombieFortress)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressproamazon";
 				}
 
 				if (MainLoop.ZombieDinoGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressdinoproamazon";
 				}
 
 				if (MainLoop.ZombieIceAgeGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressIceproamazon";
 				}
 
 				if (MainLoop.ZombieTrophyGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortresstrophyproamazon";
 				}
 
 				if (MainLoop.ZombieSafariGame)
 				{
 					TwitterCombo.init("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET");
+					TweetLinkString = "http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortresssafariproamazon";
 				}
 
 				if (MainLoop.AssassinGame) 
@@ -811,6 +821,7 @@ public class AndroidFacebookHost : MonoBehaviour
 		if( !TwitterCombo.isLoggedIn() )
 		{
 			TwitterCombo.showLoginDialog();
+			return;
 		}
 		TwitterCombo.postStatusUpdate( PostMessagesString[TweetMessageNo] + " " + TweetAppNameString + "  " + TweetLinkString + " @ExampleStudio_Games");
 	}
@@ -818,18 +829,25 @@ public class AndroidFacebookHost : MonoBehaviour
 	void OnEnable()
 	{
 		TwitterManager.requestDidFinishEvent += requestDidFinishEvent;
+		TwitterManager.loginSucceededEvent += loginSucceededEvent;
 	}
 	
 	
 	void OnDisable()
 	{
 		TwitterManager.requestDidFinishEvent -= requestDidFinishEvent;
+		TwitterManager.loginSucceededEvent -= loginSucceededEvent;
 	}
 
 	
 	void requestDidFinishEvent( object result )
 	{
 		AIHumanCharacterController.TwiiterCompleteTask();
+	}
+
+	void loginSucceededEvent( string username )
+	{
+		TweetMessageClicked();
 	}
 		
 

@@ -86,7 +86,7 @@ public class TVControlsGame : MonoBehaviour
                 if (this.LeftJoystick.y > 0.75f)
                 {
                     if (SelectionNo == 1) { PauseResumeButtonActivate(); return; }
-                    else if (SelectionNo > 1) { PauseHomeButtonActivate(); return; }
+                    else if (SelectionNo == 2) { PauseHomeButtonActivate(); return; }
                     else if (SelectionNo == 3) { PauseTrackerButtonActivate(); return; }
                 }
 
@@ -441,6 +441,11 @@ public class TVControlsGame : MonoBehaviour
         if(SelectionNo == 7)
         {
             if(this.AIHumanCharacterController.ItemMirrorObj.activeSelf == true) { MirrorButtonActivate(); }
+            else { SelectionNo--; }
+        }
+        if (SelectionNo == 6)
+        {
+            if(this.AIHumanCharacterController.TVAddLogsButtonObj.activeSelf == true) { AddLogButtonActivate(); }
             else { SelectionNo--; }
         }
         if (SelectionNo == 5)
@@ -988,6 +993,7 @@ public class TVControlsGame : MonoBehaviour
         // Animation
         SelectionNo = 4;
         this.PauseTrackerButtonAni.CrossFade("TVHighlight");
+        this.PauseResumeButtonAni.CrossFade("TVNormal");
         this.PauseHomeButtonAni.CrossFade("TVNormal");
         this.PauseQuestButtonAni.CrossFade("TVNormal");
     }

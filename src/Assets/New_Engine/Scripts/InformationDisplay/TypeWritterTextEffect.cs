@@ -40,6 +40,11 @@ public class TypeWritterTextEffect : MonoBehaviour
         StartCoroutine(AnimateText());
     }
 
+    void OnDisable()
+    {
+        TextOuput.text = OriginalText[0];
+    }
+
     public void SkipToNextText()
     {
         StopAllCoroutines();

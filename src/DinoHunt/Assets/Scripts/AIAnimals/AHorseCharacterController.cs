@@ -456,7 +456,7 @@ public class AHorseCharacterController : MonoBehaviour
 						HorseTrans.rotation = Quaternion.Euler(0f, HorseDirX, 0f);
 						HorseTrans.rotation = Quaternion.Slerp(TmpTrans.rotation, GrdTilt * HorseTrans.rotation, (Time.deltaTime * GrdSmooth));
 					}
-					HorseTrans.position = HorseTrans.position + HorseTrans.TransformDirection(Vector3.forward * forwardValue/3f);
+					HorseTrans.position = HorseTrans.position + HorseTrans.TransformDirection(Vector3.forward * forwardValue/3f * Time.deltaTime * 30f);
 					if(!HorseMount)
 					{
 						HumanSubAnimation.Play("HorseRide");
@@ -468,7 +468,7 @@ public class AHorseCharacterController : MonoBehaviour
 				{
 					if(forwardValue < 0)
 					{
-						HorseTrans.position = HorseTrans.position + HorseTrans.TransformDirection(Vector3.forward * forwardValue/2); 
+						HorseTrans.position = HorseTrans.position + HorseTrans.TransformDirection(Vector3.forward * forwardValue/2 * Time.deltaTime * 30f); 
 					}
 					rndIntNo = Random.Range(0,225);
 					if(rndIntNo == 50 && !HorsePat)
@@ -735,7 +735,10 @@ public class AHorseCharacterController : MonoBehaviour
 		WhistleSound.Play();
 		if(!HorseObj.activeSelf)
 		{
+			HorseColObj.SetActive(true);
 			HorseObj.SetActive(true);
+			HorseRenderer.material = AnimalFadeMaterial;
+			AnimalFadeDead = 0f;
 		}
 		if(HorseIdle)
 		{
@@ -932,7 +935,7 @@ public class AHorseCharacterController : MonoBehaviour
 	public void Explosion(Vector3 ExplodePosition)
 	{
 		RangerDistance = Vector3.Distance (HorseTrans.position, ExplodePosition);
-		if(RangerDistance < 6)
+		if(RangerDistance < 6 && HorseOn && HorseObj.activeSelf && !AnimalDead && !AnimalDying)
 		{
 			Die();
 		}

@@ -688,7 +688,7 @@ public class ADunkleFishCharacterController : MonoBehaviour
 	{
 		RangerDistance = Vector3.Distance(AnimalTransform.position, ExplodePosition);
 		
-		if (RangerDistance < 6)
+		if (RangerDistance < 6 && AnimalOn && !AnimalDead && !AnimalDying)
 		{
 			Die();
 		}
