@@ -64,6 +64,12 @@ public class AnimalTests
 		Assert.True(horse.HorseObj.activeSelf);
 		Assert.True(horse.AnimalFadeDead < 0.2f);
 		Until(host, () => horse.AnimalFadeDead >= 1f);
+		host.Run("set SceneController.RangerTransform.position.z -200", "frames 2");
+		Assert.False(horse.HorseObj.activeSelf);
+		host.Run("click AHorseCharacterController.Whistle");
+		Assert.True(horse.HorseColObj.activeSelf);
+		Until(host, () => horse.AnimalFadeDead >= 1f);
+		Assert.Same(horse.AnimalMaterial, horse.HorseRenderer.material);
 		host.Run("move Ranger " + At(horse.HorseTrans.position, 3), "frames 5");
 		Assert.False(horse.HorseRide);
 		host.Run("move Ranger " + At(horse.HorseTrans.position, 1), "frames 1");
@@ -177,6 +183,8 @@ public class AnimalTests
 		var canyon = host.Get<AICanyonCharacterController>();
 		host.Run("move Jeep 0,0,-50");
 		Until(host, () => canyon.AnimalIdle, 900);
+		host.Run("click AIHumanCharacterController.UseGasCanister");
+		Assert.False(canyon.AnimalDying);
 		var p = canyon.AnimalTransform.position;
 		host.Run("click AIHumanCharacterController.UseCompoundBow", "move Ranger " + At(p, 0, -30), "click AIHumanCharacterController.ArrowTouchScreen");
 		Assert.Equal(0.75f, canyon.AnimalHitCount);
@@ -187,6 +195,8 @@ public class AnimalTests
 		Assert.True(canyon.AnimalIdle);
 		host.Run("move GunAimer " + At(p, 10, -300), "click GunAimer.Fire");
 		Assert.True(canyon.AnimalRun && !canyon.AnimalIdle);
+		host.Run("frames 10");
+		Assert.NotEqual(p, canyon.AnimalTransform.position);
 	}
 
 	[Fact]

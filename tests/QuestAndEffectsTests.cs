@@ -120,6 +120,8 @@ public class QuestAndEffectsTests
 		Assert.InRange(group.alpha, 0.3f, 0.7f);
 		host.Run("frames 20");
 		Assert.Equal(0f, group.alpha);
+		host.Run("click FadeTweener.BeginFadeIn", "frames 5", "click FadeTweener.BeginFadeOut", "frames 35");
+		Assert.Equal(0f, group.alpha);
 	}
 
 	[Fact]
@@ -152,6 +154,14 @@ public class QuestAndEffectsTests
 		Assert.Equal("Entraînez-vous à bouger", typer.TextOuput.text);
 		PlayerPrefs.SetInt("LanguageNo", 5);
 		host.Run("set TypeWritterTextEffect.GameControlUpadate true");
+		host.Get<MainLoop>().TutorialObj.SetActive(false);
+		host.Get<MainLoop>().TutorialObj.SetActive(true);
+		host.Run("frames 30");
+		Assert.Equal("Übe das Laufen", typer.TextOuput.text);
+		host.Run("set TypeWritterTextEffect.MustUpadate false");
+		host.Get<MainLoop>().TutorialObj.SetActive(false);
+		host.Get<MainLoop>().TutorialObj.SetActive(true);
+		host.Run("frames 3");
 		host.Get<MainLoop>().TutorialObj.SetActive(false);
 		host.Get<MainLoop>().TutorialObj.SetActive(true);
 		host.Run("frames 30");

@@ -29,6 +29,8 @@ public class TVAndSocialTests
 		Assert.False(host.Shown("Twitter post"));
 		host.Run("click MenuMainLoop.TweetIconClicked", "click MenuMainLoop.TweetYesClicked");
 		Assert.False(menu.TweetMessagObj.activeSelf);
+		Assert.True(host.Shown("Twitter login"));
+		Assert.False(host.Shown("refused"));
 		Assert.True(host.Shown("Twitter post: " + menu.TweetMessageLabel.text + " @ExampleStudio_Games"));
 		host.Run("click MenuMainLoop.FBIconClicked");
 		Assert.True(host.Shown("Facebook share: contentURL=http://studio.example, title=4x4 Safari 2"));
@@ -38,6 +40,10 @@ public class TVAndSocialTests
 		host = new Host(false);
 		host.Run("click AndroidFacebookHost.FacebookYesClicked");
 		Assert.True(host.Shown("description=Tracking a kudu."));
+		host = new Host("ZombieFortress", "AmazonVersion", "FreeVersion");
+		host.Run("click MenuMainLoop.TweetIconClicked");
+		Assert.EndsWith("Zombie Fortress  http://www.amazon.com/gp/mas/dl/android?p=com.examplestudio.zombiefortressamazon",
+			host.Get<MenuMainLoop>().TweetMessageLabel.text);
 	}
 
 	[Fact]
@@ -192,6 +198,15 @@ public class TVAndSocialTests
 		Assert.True(ranger.ProxMineActive[1]);
 		host.Run("press RightTopShoulder", "press RightTopShoulder");
 		Assert.Equal(7, tvg.SelectionNo);
+		foreach (var item in new[] { ranger.ItemMirrorObj, ranger.ItemMinesObj, ranger.ItemMediKitObj })
+			item.SetActive(false);
+		ranger.TVAddLogsButtonObj.SetActive(true);
+		host.Run("press LeftTopShoulder");
+		Assert.Equal(10, tvg.SelectionNo);
+		host.Run("press RightTopShoulder");
+		Assert.Equal(6, tvg.SelectionNo);
+		Assert.True(Lit(tvg.AddLogsAni));
+		Assert.False(Lit(tvg.GasCansAni));
 	}
 
 	[Fact]
@@ -210,7 +225,9 @@ public class TVAndSocialTests
 		Assert.False(main.TrackerObj.activeSelf);
 		host.Run("stick 0 -1");
 		Assert.Equal(3, tvg.SelectionNo);
-		host.Run("stick -1 0", "stick 0 1");
+		host.Run("stick 0 1");
+		Assert.Equal(4, tvg.SelectionNo);
+		host.Run("stick 0 -1", "stick -1 0", "stick 0 1");
 		Assert.Equal(1, tvg.SelectionNo);
 		Assert.True(Lit(tvg.PauseHomeButtonAni));
 		host.Run("stick 0 1", "press A");
