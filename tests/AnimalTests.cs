@@ -33,7 +33,12 @@ public class AnimalTests
 		var horse = host.Get<AHorseCharacterController>();
 		Assert.True(horse.HorseObj.activeSelf);
 		Assert.Same(horse.AnimalMaterial, horse.HorseRenderer.material);
+		host.Run("set SceneController.RangerTransform.position.z -90", "frames 2");
+		Assert.False(horse.HorseObj.activeSelf);
 		host.Run("click AHorseCharacterController.Whistle");
+		Assert.True(horse.HorseColObj.activeSelf);
+		Until(host, () => horse.AnimalFadeDead >= 1f);
+		Assert.Same(horse.AnimalMaterial, horse.HorseRenderer.material);
 		Until(host, () => horse.HorseRide);
 		Assert.True(host.Get<AIHumanCharacterController>().HorseRide && host.Get<ShooterGameCamera>().HorseRide);
 		host.Run("frames 40");
@@ -64,12 +69,9 @@ public class AnimalTests
 		Assert.True(horse.HorseObj.activeSelf);
 		Assert.True(horse.AnimalFadeDead < 0.2f);
 		Until(host, () => horse.AnimalFadeDead >= 1f);
-		host.Run("set SceneController.RangerTransform.position.z -200", "frames 2");
-		Assert.False(horse.HorseObj.activeSelf);
-		host.Run("click AHorseCharacterController.Whistle");
-		Assert.True(horse.HorseColObj.activeSelf);
-		Until(host, () => horse.AnimalFadeDead >= 1f);
-		Assert.Same(horse.AnimalMaterial, horse.HorseRenderer.material);
+		var at = horse.HorseTrans.position;
+		host.Run("move Ranger " + At(at, 0, -20), "frames 10");
+		Assert.True(horse.HorseTrans.position.z < at.z - 1);
 		host.Run("move Ranger " + At(horse.HorseTrans.position, 3), "frames 5");
 		Assert.False(horse.HorseRide);
 		host.Run("move Ranger " + At(horse.HorseTrans.position, 1), "frames 1");

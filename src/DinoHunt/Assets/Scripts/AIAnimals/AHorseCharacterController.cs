@@ -214,6 +214,10 @@ public class AHorseCharacterController : MonoBehaviour
 			{
 				if(!HorseObj.activeSelf)
 				{
+					if(AnimalNavMeshAgent.enabled)
+					{
+						AnimalNavMeshAgent.Resume();
+					}
 					HorseColObj.SetActive(true);
 					HorseObj.SetActive(true);
 					HorseRenderer.material = AnimalFadeMaterial;
@@ -735,6 +739,10 @@ public class AHorseCharacterController : MonoBehaviour
 		WhistleSound.Play();
 		if(!HorseObj.activeSelf)
 		{
+			if(AnimalNavMeshAgent.enabled)
+			{
+				AnimalNavMeshAgent.Resume();
+			}
 			HorseColObj.SetActive(true);
 			HorseObj.SetActive(true);
 			HorseRenderer.material = AnimalFadeMaterial;
