@@ -33,7 +33,7 @@ public class AnimalTests
 		var horse = host.Get<AHorseCharacterController>();
 		Assert.True(horse.HorseObj.activeSelf);
 		Assert.Same(horse.AnimalMaterial, horse.HorseRenderer.material);
-		host.Run("set SceneController.RangerTransform.position.z -90", "frames 2");
+		host.Run("move Ranger 0,0,-90", "frames 2");
 		Assert.False(horse.HorseObj.activeSelf);
 		host.Run("click AHorseCharacterController.Whistle");
 		Assert.True(horse.HorseColObj.activeSelf);
