@@ -74,8 +74,12 @@ public static class Program
 				break;
 			}
 			case "set":
-				Assign(scenes, words[1], string.Join(" ", words.Skip(2)));
+			{
+				var (owner, member) = Member(scenes, words[1]);
+				member.Set(owner, Value(member.Type(), string.Join(" ", words.Skip(2))));
+				SetBack(scenes, words[1], owner);
 				break;
+			}
 			case "move":
 				EngineHost.Objects.First(o => o.name == words[1]).transform.position = (Vector3)Value(typeof(Vector3), words[2]);
 				break;
@@ -111,12 +115,14 @@ public static class Program
 		}
 	}
 
-	// Sets the member; a struct that holds it (a position's x, say) is a copy, so it is set back into its own owner.
-	static void Assign(Scenes scenes, string target, object value)
+	// A struct that holds the member just set (a position, say) is a copy: it is set back into its own owner, and so on up.
+	static void SetBack(Scenes scenes, string target, object value)
 	{
-		var (owner, member) = Member(scenes, target);
-		member.Set(owner, value is string text ? Value(member.Type(), text) : value);
-		if (owner.GetType().IsValueType) Assign(scenes, target.Substring(0, target.LastIndexOf('.')), owner);
+		if (!value.GetType().IsValueType) return;
+		var path = target.Substring(0, target.LastIndexOf('.'));
+		var (owner, member) = Member(scenes, path);
+		member.Set(owner, value);
+		SetBack(scenes, path, owner);
 	}
 
 	static object Get(this MemberInfo member, object owner) =>
