@@ -182,7 +182,7 @@ public class Quest : MonoBehaviour {
 		FacebookWaitObj.SetActive (false);
 	}
 		
-	void shareDialogSucceededEvent( string error )
+	void shareDialogSucceededEvent( string result )
 	{
 		FacebookShared ();
 	}

@@ -178,7 +178,7 @@ public class TVControls : MonoBehaviour
                     {
                         if (SelectionNo == 0)
                         {
-                            MenuUQuitButtonActivate();
+                            MenuQuitButtonActivate();
                             return;
                         }
                         else if (SelectionNo == 31)
@@ -1358,7 +1358,7 @@ public class TVControls : MonoBehaviour
         MenuEasyControlsButtonAni.CrossFade("TVNormal");
         MenuExpertControlsButtonAni.CrossFade("TVNormal");
     }
-    void MenuUQuitButtonActivate()
+    void MenuQuitButtonActivate()
     {
         if (MenuMainLoop.TVVersion == false)
         {
