@@ -730,7 +730,7 @@ public class ADunkleFishCharacterController : MonoBehaviour
 		if (!AnimalDead &&
 			!AnimalDying &&
 		    !OurDinoMainLoop.BulletHitSomething &&
-		    (Rigidbody) OurHumanAI.RayHitSomething.rigidbody == AnimalRigidbody)
+		    OurHumanAI.RayHitSomething.rigidbody == AnimalRigidbody)
 		{
 			GameObject tParticle 		= Instantiate (HitParticles,
 			                            HitPoint,
@@ -753,7 +753,7 @@ public class ADunkleFishCharacterController : MonoBehaviour
 		if (!AnimalDead &&
 			!AnimalDying &&
 		    !OurDinoMainLoop.BulletHitSomething &&
-		    (Rigidbody) OurGunAimer.RayHitSomething.rigidbody == AnimalRigidbody)
+		    OurGunAimer.RayHitSomething.rigidbody == AnimalRigidbody)
 		{
 			GameObject tParticle 		= Instantiate (HitParticles,
 			                            HitPoint,
