@@ -110,6 +110,11 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeRight { get; set; } = true;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public enum CursorLockMode { None, Locked }
 
 	public static class Cursor

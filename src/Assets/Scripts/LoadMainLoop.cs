@@ -9,7 +9,7 @@ public class LoadMainLoop : MonoBehaviour
 	{
 		Application.backgroundLoadingPriority = ThreadPriority.High;
 		Application.targetFrameRate = -1;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.autorotateToPortrait = false;
 		Screen.autorotateToPortraitUpsideDown = false;
 		Screen.autorotateToLandscapeLeft = true;
@@ -49,8 +49,7 @@ public class LoadMainLoop : MonoBehaviour
 		{
 			this.LowVersion = false;
 		}
-		int qualityLevel = QualitySettings.GetQualityLevel();
-		if (qualityLevel != this.AndroidQuality)
+		if (QualitySettings.GetQualityLevel() != this.AndroidQuality)
 		{
 			QualitySettings.SetQualityLevel(this.AndroidQuality, false);
 		}
@@ -64,8 +63,7 @@ public class LoadMainLoop : MonoBehaviour
 		{
 			if (Screen.fullScreen)
 			{
-				Resolution resolution = Screen.currentResolution;
-				if (resolution.width > 2048)
+				if (Screen.currentResolution.width > 2048)
 				{
 					Screen.fullScreen = false;
 					yield return this.async;
