@@ -1,6 +1,6 @@
 // The host's part of the scenes: builds the boot, menu and game objects with the game's own classes and joins them
 // as the scenes would (each script field gets the scene's one object of that type, objects of the same field name are
-// one object, the animals sit under the AnimalsObj that messages go to), then sets the inspector values the jobs need.
+// one object, the animals sit under the AnimalsObj that messages go to), then sets the inspector values the game reads.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -117,7 +117,7 @@ public class Scenes
 		}
 	}
 
-	// The inspector values the jobs need that a blank object doesn't give.
+	// The inspector values the game reads that a blank object doesn't give.
 	void Settings()
 	{
 		var menu = Get<MenuMainLoop>();
@@ -151,7 +151,7 @@ public class Scenes
 		var quest = Get<Quest>();
 		quest.BuildMax = 2;
 		quest.BuildItemsOn = quest.BuildIBaughtPickAxe = true;
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < quest.BuildMax; i++)
 		{
 			quest.BuildTransform[i].position = new Vector3(20 + 10 * i, 0, 0);
 			quest.Quest_Build_Name_Str[i] = "Hut " + (i + 1);

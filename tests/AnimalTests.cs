@@ -8,7 +8,7 @@ public class AnimalTests
 	static Host Round(bool horseBought, string rangerAt = "0,0,0")
 	{
 		var host = new Host();
-		host.Get<MenuMainLoop>().ShopSQBought[3] = horseBought;
+		host.Get<MenuMainLoop>().ShopSQBought[host.Get<AHorseCharacterController>().AnimalShopNo] = horseBought;
 		PlayerPrefs.SetInt("TutorialNo", 1);
 		host.Run("move Ranger " + rangerAt, "click MenuMainLoop.PlayClicked", "frames 120");
 		Assert.False(host.Get<MainLoop>().Tutorial);
